@@ -18,5 +18,15 @@ namespace CLI
             GC.KeepAlive(this);
             return result;
         }
+
+        /// <summary>
+        /// Removes the oldest entry and returns it: its time, then its severity and message.
+        /// </summary>
+        public unsafe Tuple<DateTime, Tuple<SeverityLogger, string>> pop_log()
+        {
+            Tuple<DateTime, Tuple<SeverityLogger, string>> result = NativeModule.pop_log(NativeModule.logger());
+            GC.KeepAlive(this);
+            return result;
+        }
     }
 }

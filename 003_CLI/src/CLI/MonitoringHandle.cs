@@ -80,6 +80,11 @@ namespace CLI
             ReleaseMonitoring();
         }
 
+        ~MonitoringHandle()
+        {
+            Dispose(false);
+        }
+
         public void Dispose()
         {
             Dispose(disposing: true);

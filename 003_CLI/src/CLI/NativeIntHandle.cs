@@ -59,6 +59,11 @@ namespace CLI
             CleanUp();
         }
 
+        ~NativeIntHandle()
+        {
+            Dispose(false);
+        }
+
         public void Dispose()
         {
             Dispose(disposing: true);
