@@ -65,7 +65,7 @@ namespace DravoTix
 
             // Ajout d'une log pour la version du programme dans le logger
             FileVersionInfo fileVersion = FileVersionInfo.GetVersionInfo(Assembly.GetEntryAssembly().Location);
-            LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.MainWindow), fileVersion.ProductVersion, ExtensionSeverityLogger.ToString(SeverityLogger.information));
+            LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.MainWindow), fileVersion.ProductVersion, ExtensionSeverityLogger.ToString(SeverityLogger.Info));
 
             // Ajout d'information de la plateforme
             string path = @"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion";
@@ -76,14 +76,14 @@ namespace DravoTix
             var build = Microsoft.Win32.Registry.GetValue(path, "CurrentBuildNumber", "").ToString();
 
             // affichage du résultat
-            LoggerWpf.LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.MainWindow), productName + " Release " + releaseId + " - Build " + build + " (" + version + ") " + CPU, ExtensionSeverityLogger.ToString(SeverityLogger.information));
+            LoggerWpf.LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.MainWindow), productName + " Release " + releaseId + " - Build " + build + " (" + version + ") " + CPU, ExtensionSeverityLogger.ToString(SeverityLogger.Info));
 
             if (arguments.Count > 0)
             {
-                LoggerWpf.LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.MainWindow), "Arguments :", ExtensionSeverityLogger.ToString(SeverityLogger.information));
+                LoggerWpf.LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.MainWindow), "Arguments :", ExtensionSeverityLogger.ToString(SeverityLogger.Info));
                 foreach (KeyValuePair<string, string> item in arguments)
                 {
-                    LoggerWpf.LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.MainWindow), item.Key + " " + item.Value, ExtensionSeverityLogger.ToString(SeverityLogger.information));
+                    LoggerWpf.LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.MainWindow), item.Key + " " + item.Value, ExtensionSeverityLogger.ToString(SeverityLogger.Info));
                 }
             }
         }
@@ -229,13 +229,13 @@ namespace DravoTix
         {
             if (!File.Exists(filename))
             {
-                LoggerWpf.LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.MainWindow), filename + " cannot open because not exist", ExtensionSeverityLogger.ToString(SeverityLogger.error));
+                LoggerWpf.LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.MainWindow), filename + " cannot open because not exist", ExtensionSeverityLogger.ToString(SeverityLogger.Error));
                 return;
             }
 
             if (frame_page.Content == null)
             {
-                LoggerWpf.LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.MainWindow), "open_script_file : frame_page.content == null", ExtensionSeverityLogger.ToString(SeverityLogger.error));
+                LoggerWpf.LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.MainWindow), "open_script_file : frame_page.content == null", ExtensionSeverityLogger.ToString(SeverityLogger.Error));
                 return;
             }
 
@@ -291,14 +291,14 @@ namespace DravoTix
             LoggerUI.Instance.window.Closing += Window_Closing;
 
             List<LoggerWpf.Level> myLevels = new List<LoggerWpf.Level>();
-            myLevels.Add(new LoggerWpf.Level() { Name = ExtensionSeverityLogger.ToString(SeverityLogger.critically), Color = ExtensionSeverityLogger.GetColor(SeverityLogger.critically) });
-            myLevels.Add(new LoggerWpf.Level() { Name = ExtensionSeverityLogger.ToString(SeverityLogger.hardware), Color = ExtensionSeverityLogger.GetColor(SeverityLogger.hardware) });
-            myLevels.Add(new LoggerWpf.Level() { Name = ExtensionSeverityLogger.ToString(SeverityLogger.internal_error), Color = ExtensionSeverityLogger.GetColor(SeverityLogger.internal_error) });
-            myLevels.Add(new LoggerWpf.Level() { Name = ExtensionSeverityLogger.ToString(SeverityLogger.information), Color = ExtensionSeverityLogger.GetColor(SeverityLogger.information) });
-            myLevels.Add(new LoggerWpf.Level() { Name = ExtensionSeverityLogger.ToString(SeverityLogger.internal_warning), Color = ExtensionSeverityLogger.GetColor(SeverityLogger.internal_warning) });
-            myLevels.Add(new LoggerWpf.Level() { Name = ExtensionSeverityLogger.ToString(SeverityLogger.debug), Color = ExtensionSeverityLogger.GetColor(SeverityLogger.debug) });
-            myLevels.Add(new LoggerWpf.Level() { Name = ExtensionSeverityLogger.ToString(SeverityLogger.Terra), Color = ExtensionSeverityLogger.GetColor(SeverityLogger.Terra) });
-            myLevels.Add(new LoggerWpf.Level() { Name = ExtensionSeverityLogger.ToString(SeverityLogger.error), Color = ExtensionSeverityLogger.GetColor(SeverityLogger.error) });
+            myLevels.Add(new LoggerWpf.Level() { Name = ExtensionSeverityLogger.ToString(SeverityLogger.Success), Color = ExtensionSeverityLogger.GetColor(SeverityLogger.Success) });
+            myLevels.Add(new LoggerWpf.Level() { Name = ExtensionSeverityLogger.ToString(SeverityLogger.Event), Color = ExtensionSeverityLogger.GetColor(SeverityLogger.Event) });
+            myLevels.Add(new LoggerWpf.Level() { Name = ExtensionSeverityLogger.ToString(SeverityLogger.Timer), Color = ExtensionSeverityLogger.GetColor(SeverityLogger.Timer) });
+            myLevels.Add(new LoggerWpf.Level() { Name = ExtensionSeverityLogger.ToString(SeverityLogger.Info), Color = ExtensionSeverityLogger.GetColor(SeverityLogger.Info) });
+            myLevels.Add(new LoggerWpf.Level() { Name = ExtensionSeverityLogger.ToString(SeverityLogger.Warning), Color = ExtensionSeverityLogger.GetColor(SeverityLogger.Warning) });
+            myLevels.Add(new LoggerWpf.Level() { Name = ExtensionSeverityLogger.ToString(SeverityLogger.Debug), Color = ExtensionSeverityLogger.GetColor(SeverityLogger.Debug) });
+            myLevels.Add(new LoggerWpf.Level() { Name = ExtensionSeverityLogger.ToString(SeverityLogger.File), Color = ExtensionSeverityLogger.GetColor(SeverityLogger.File) });
+            myLevels.Add(new LoggerWpf.Level() { Name = ExtensionSeverityLogger.ToString(SeverityLogger.Error), Color = ExtensionSeverityLogger.GetColor(SeverityLogger.Error) });
             // Levels and systems must be registered before entries using those names are shown.
             LoggerUI.Instance.ConfigureLevels(myLevels);
 
@@ -350,7 +350,7 @@ namespace DravoTix
             }
             catch (Exception exception)
             {
-                LoggerWpf.LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.MainWindow), exception.Message, ExtensionSeverityLogger.ToString(SeverityLogger.error));
+                LoggerWpf.LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.MainWindow), exception.Message, ExtensionSeverityLogger.ToString(SeverityLogger.Error));
                 System.Windows.MessageBox.Show(DravoTix.Properties.Resources.MessageErrorCheckUpdate + " (" + exception.Message + ")");
                 return;
             }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Markup;
-using MonitoringTerraPlusPlus;
 using DravoTix;
 using DravoTix.Properties;
 

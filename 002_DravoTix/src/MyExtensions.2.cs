@@ -2,11 +2,21 @@ using System;
 using System.Text.RegularExpressions;
 using System.Windows.Interop;
 using DravoTix.Properties;
-using MonitoringTerraPlusPlus;
 using CLI;
 
 namespace DravoTix
 {
+    /// <summary>
+    /// The systems that write to the log window.
+    /// </summary>
+    public enum ESystemLog
+    {
+        CPlusPLus,
+        MainWindow,
+        Monitoring,
+        FullwaveConfig
+    }
+
     public static class ExtensionSystemLog
     {
         /// <summary>
@@ -49,7 +59,7 @@ namespace DravoTix
                 case SeverityLogger.Error: return Resources.Error;
                 case SeverityLogger.Event: return Resources.Event;
                 case SeverityLogger.Timer: return Resources.Timer;
-                case SeverityLogger.FileLog: return Resources.File;
+                case SeverityLogger.File: return Resources.File;
                 default:
                     {
                         throw new ArgumentOutOfRangeException("severityLogger", "CLI.SeverityLogger enum value not reconized.");
@@ -58,7 +68,7 @@ namespace DravoTix
         }
 
         /// <summary>
-        /// Returns "#rrggbb" strings. Info and FileLog share black, and unlisted values throw.
+        /// Returns "#rrggbb" strings. Info and File share black, and unlisted values throw.
         /// </summary>
         public static string GetColor(this SeverityLogger severityLogger)
         {
@@ -71,7 +81,7 @@ namespace DravoTix
                 case SeverityLogger.Error: return "#ff0000";
                 case SeverityLogger.Event: return "#b00093";
                 case SeverityLogger.Timer: return "#00fbff";
-                case SeverityLogger.FileLog: return "#000000";
+                case SeverityLogger.File: return "#000000";
                 default:
                     {
                         throw new ArgumentOutOfRangeException("severityLogger", "CLI.SeverityLogger enum value not reconized.");
@@ -99,22 +109,22 @@ namespace DravoTix
 			var t = script.TypeOfScript;
             switch (t)
             {
-                case (ETypeOfScript.Acq):
-                case (ETypeOfScript.Setup):
-                case (ETypeOfScript.Fullwave):
-                case (ETypeOfScript.EvaluateBoardDistortion):
-                case (ETypeOfScript.EvaluateRingDistortion): 
+                case (ETypeOfScript.StartAcq):
+                case (ETypeOfScript.StartSequenceAcq):
+                case (ETypeOfScript.FullwaveSequence):
+                case (ETypeOfScript.GoBackToLine):
+                case (ETypeOfScript.SendAnEmail): 
 				{
                     return script.Arg1;
                 }
-                case (ETypeOfScript.WaitDay):
-                case (ETypeOfScript.GenerateSchedule):
+                case (ETypeOfScript.WakeUpOnTime):
+                case (ETypeOfScript.ExploreFromPcByWifi):
                 {
                     // ScheduleDate is in seconds, so 30600 shows "08:30". Only the hours component
                     // of the TimeSpan is formatted, so 90000 s (25 h) shows "01:00".
                     return TimeSpan.FromSeconds(script.ScheduleDate).ToString(@"hh\:mm");
                 }
-                case (ETypeOfScript.WaitHour):
+                case (ETypeOfScript.WakeUpOnDay):
                 {
                     // ScheduleDate counts seconds from the start of a week whose day 0 is Monday.
                     // DayOfWeek starts at Sunday, so 6 maps to 0 and the others shift up by one.
@@ -152,7 +162,7 @@ namespace DravoTix
 					}
                     return day_txt + " " + TimeSpan.FromSeconds(hourmin).ToString(@"hh\:mm");
 				}
-                case (ETypeOfScript.WaitConstant):
+                case (ETypeOfScript.SleepFor):
                 {
                     // Splits the duration into days, hours and minutes and drops the seconds. For
                     // example 93784 s gives 1 day, 2 hours, 3 minutes. Only values above 1 take
@@ -165,19 +175,19 @@ namespace DravoTix
 						hour + " " + (hour > 1 ? Resources.Hours : Resources.Hour) + " " +
 						min + " " + (min > 1 ? Resources.Minutes : Resources.Minute);
 				}
-				case (ETypeOfScript.Repeat):
+				case (ETypeOfScript.LoadFromFtpServer):
 				{
-					// The same file name is returned for every Repeat script.
+					// The same file name is returned for every LoadFromFtpServer script.
 					return "Program.scr";
 				}
-                case (ETypeOfScript.FullWaveSetup):
+                case (ETypeOfScript.FullwaveRecord):
 				{
                     // This reads FullwaveConfig, so a script of this type with a null config
                     // throws here.
                     return "VP(usn)-" + script.FullwaveConfig.FileNumber + "@x_x.hrw , Sampling rate " + script.FullwaveConfig.SamplingRate + "ms";
                 }
-                // StartSeqAcq and any unlisted type give empty text.
-                case (ETypeOfScript.StartSeqAcq):
+                // ForceMemoryTransfer and any unlisted type give empty text.
+                case (ETypeOfScript.ForceMemoryTransfer):
 				default:
 				{
                     return "";

@@ -1,4 +1,3 @@
-using Iris.ViewModels;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,6 +1,3 @@
-using HelixToolkit.Wpf;
-using Iris.UserControls.MonitoringSubView;
-using Iris.ViewModels;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -42,7 +42,7 @@ namespace DravoTix
         private bool m_load_file = true;
 
         /// <summary>
-        /// The page always starts with one stop_monitoring row, which is the invariant every
+        /// The page always starts with one StopMonitoring row, which is the invariant every
         /// insert, move and delete preserves. If InitializeComponent fails, the constructor returns
         /// before any handlers are attached.
         /// </summary>
@@ -64,7 +64,7 @@ namespace DravoTix
             {
                 m_script_monitoring = new ScriptMonitoringCLI();
                 Script script = new Script();
-                script.TypeOfScript = ETypeOfScript.stop_monitoring;
+                script.TypeOfScript = ETypeOfScript.StopMonitoring;
                 script.Cmd = Properties.Resources.StopMonitoring;
                 m_scripts.Add(script);
                 grid_commands.ItemsSource = m_scripts;
@@ -155,67 +155,67 @@ namespace DravoTix
                 m_scripts[i].Arg1 = m_scripts[i].generateArg1();
                 switch (m_scripts[i].TypeOfScript)
                 {
-                    case ETypeOfScript.start_sequence_acq:
+                    case ETypeOfScript.StartSequenceAcq:
                         {
                             m_scripts[i].Cmd = Properties.Resources.StartSequenceAcq;
                             break;
                         }
-                    case ETypeOfScript.start_acq:
+                    case ETypeOfScript.StartAcq:
                         {
                             m_scripts[i].Cmd = Properties.Resources.StartAcq;
                             break;
                         }
-                    case ETypeOfScript.fullwave_record_only:
+                    case ETypeOfScript.FullwaveRecord:
                         {
                             m_scripts[i].Cmd = Properties.Resources.FullwaveRecordOnly;
                             break;
                         }
-                    case ETypeOfScript.fullwave_sequence:
+                    case ETypeOfScript.FullwaveSequence:
                         {
                             m_scripts[i].Cmd = Properties.Resources.FullWaveSequence;
                             break;
                         }
-                    case ETypeOfScript.wake_up_on_time:
+                    case ETypeOfScript.WakeUpOnTime:
                         {
                             m_scripts[i].Cmd = Properties.Resources.WakeUpOnTime;
                             break;
                         }
-                    case ETypeOfScript.wake_up_on_day:
+                    case ETypeOfScript.WakeUpOnDay:
                         {
                             m_scripts[i].Cmd = Properties.Resources.WakeUpOnDay;
                             break;
                         }
-                    case ETypeOfScript.sleep_for:
+                    case ETypeOfScript.SleepFor:
                         {
                             m_scripts[i].Cmd = Properties.Resources.SleepFor;
                             break;
                         }
-                    case ETypeOfScript.go_back_to_line:
+                    case ETypeOfScript.GoBackToLine:
                         {
                             m_scripts[i].Cmd = Properties.Resources.GoBackToLine;
                             break;
                         }
-                    case ETypeOfScript.send_an_email:
+                    case ETypeOfScript.SendAnEmail:
                         {
                             m_scripts[i].Cmd = Properties.Resources.SendAnEmail;
                             break;
                         }
-                    case ETypeOfScript.force_memory_transfer:
+                    case ETypeOfScript.ForceMemoryTransfer:
                         {
                             m_scripts[i].Cmd = Properties.Resources.ForceMemoryTransfer;
                             break;
                         }
-                    case ETypeOfScript.load_from_ftp_server:
+                    case ETypeOfScript.LoadFromFtpServer:
                         {
                             m_scripts[i].Cmd = Properties.Resources.LoadFromFtpServer;
                             break;
                         }
-                    case ETypeOfScript.explore_from_pc_by_wifi:
+                    case ETypeOfScript.ExploreFromPcByWifi:
                         {
                             m_scripts[i].Cmd = Properties.Resources.ExploreFromPcByWifi;
                             break;
                         }
-                    case ETypeOfScript.stop_monitoring:
+                    case ETypeOfScript.StopMonitoring:
                         {
                             m_scripts[i].Cmd = Properties.Resources.StopMonitoring;
                             break;
@@ -245,7 +245,7 @@ namespace DravoTix
         }
 
         /// <summary>
-        /// Resets the grid to the single stop_monitoring row. An empty filename only clears the
+        /// Resets the grid to the single StopMonitoring row. An empty filename only clears the
         /// grid. Any other name also sets the Workspace, writes the file straight away and selects
         /// it in the explorer.
         /// </summary>
@@ -260,7 +260,7 @@ namespace DravoTix
             // The grid is unbound before the list is cleared, and rebound afterwards.
             m_scripts.Clear();
             Script script = new Script();
-            script.TypeOfScript = ETypeOfScript.stop_monitoring;
+            script.TypeOfScript = ETypeOfScript.StopMonitoring;
             script.Cmd = Properties.Resources.StopMonitoring;
             m_scripts.Add(script);
             grid_commands.ItemsSource = m_scripts;
@@ -614,7 +614,7 @@ namespace DravoTix
         }
 
         /// <summary>
-        /// Places a new command in the grid. The last row is always the stop_monitoring row and new
+        /// Places a new command in the grid. The last row is always the StopMonitoring row and new
         /// commands go before it. When a row other than the last one is selected, that row is
         /// removed and the new script takes its place, which is how edit_script replaces the row it
         /// edits. With no selection, or the last row selected, nothing is removed and the script
@@ -632,7 +632,7 @@ namespace DravoTix
             {
                 m_scripts.RemoveAt(insert_index);
             }
-            // Clamping to Count - 1 keeps the stop_monitoring row last. An index of Count would
+            // Clamping to Count - 1 keeps the StopMonitoring row last. An index of Count would
             // append after it.
             if (insert_index > m_scripts.Count - 1)
                 insert_index = m_scripts.Count - 1;
@@ -648,7 +648,7 @@ namespace DravoTix
         /// <summary>
         /// Unlike insert_script, this never removes the selected row: the script goes in front of
         /// the selection. With no selection it is appended after the final row, so the new
-        /// stop_monitoring row becomes the last one.
+        /// StopMonitoring row becomes the last one.
         /// </summary>
         private void insert_script_previous(Script script)
         {
@@ -694,7 +694,7 @@ namespace DravoTix
         }
 
         /// <summary>
-        /// The last row (Count - 1) is the closing stop_monitoring row and is never removed. -1
+        /// The last row (Count - 1) is the closing StopMonitoring row and is never removed. -1
         /// (item not found) and out-of-range indexes are ignored.
         /// </summary>
         private void remove_script(int index)
@@ -728,7 +728,7 @@ namespace DravoTix
 
         /// <summary>
         /// Rows at Count - 2 and Count - 1 are left out. Moving the row at Count - 2 down would put
-        /// it after the stop_monitoring row. Example with 5 rows: only indexes 0 to 2 can move
+        /// it after the StopMonitoring row. Example with 5 rows: only indexes 0 to 2 can move
         /// down.
         /// </summary>
         private void move_down_script()
@@ -762,7 +762,7 @@ namespace DravoTix
             foreach (var v in grid_commands.SelectedItems)
             {
                 index = grid_commands.Items.IndexOf(v);
-                // Index 0 cannot move up, and the final stop_monitoring row stays in place.
+                // Index 0 cannot move up, and the final StopMonitoring row stays in place.
                 // Ascending order below lets adjacent selected rows move up together without
                 // crossing each other.
                 if (index > 0 && index != m_scripts.Count - 1 && index < m_scripts.Count)
@@ -786,7 +786,7 @@ namespace DravoTix
         private void edit_script(int index)
         {
             Script script = m_scripts[index];
-            if (ETypeOfScript.start_sequence_acq == script.TypeOfScript) // open window to edit scenario file
+            if (ETypeOfScript.StartSequenceAcq == script.TypeOfScript) // open window to edit scenario file
             {
                 PopupMonitoring.WindowStartSeqAcqEdit win = new PopupMonitoring.WindowStartSeqAcqEdit(Workspace, script.Arg1);
                 if (win.ShowDialog() == true)
@@ -796,53 +796,53 @@ namespace DravoTix
                     // the first one.
                     if (win.Arg1.Count > 0)
                     {
-                        insert_script(new Script() { TypeOfScript = ETypeOfScript.start_sequence_acq, Arg1 = win.Arg1[0], Cmd = Properties.Resources.StartSequenceAcq });
+                        insert_script(new Script() { TypeOfScript = ETypeOfScript.StartSequenceAcq, Arg1 = win.Arg1[0], Cmd = Properties.Resources.StartSequenceAcq });
                     }
                 }
             }
-            else if (ETypeOfScript.start_acq == script.TypeOfScript)
+            else if (ETypeOfScript.StartAcq == script.TypeOfScript)
             {
                 PopupMonitoring.WindowStartAcq win = new PopupMonitoring.WindowStartAcq(script.Arg1);
                 if (win.ShowDialog() == true)
                 {
-                    insert_script(new Script() { TypeOfScript = ETypeOfScript.start_acq, Arg1 = win.Arg1, Cmd = Properties.Resources.StartAcq });
+                    insert_script(new Script() { TypeOfScript = ETypeOfScript.StartAcq, Arg1 = win.Arg1, Cmd = Properties.Resources.StartAcq });
                 }
             }
-            else if (ETypeOfScript.wake_up_on_time == script.TypeOfScript)
+            else if (ETypeOfScript.WakeUpOnTime == script.TypeOfScript)
             {
                 PopupMonitoring.WindowWakeUpOnTime win = new PopupMonitoring.WindowWakeUpOnTime(script.Arg1);
                 if (win.ShowDialog() == true)
                 {
-                    insert_script(new Script() { TypeOfScript = ETypeOfScript.wake_up_on_time, Arg1 = win.Arg1, Cmd = Properties.Resources.WakeUpOnTime, ScheduleDate = win.ScheduleDate });
+                    insert_script(new Script() { TypeOfScript = ETypeOfScript.WakeUpOnTime, Arg1 = win.Arg1, Cmd = Properties.Resources.WakeUpOnTime, ScheduleDate = win.ScheduleDate });
                 }
             }
-            else if (ETypeOfScript.wake_up_on_day == script.TypeOfScript)
+            else if (ETypeOfScript.WakeUpOnDay == script.TypeOfScript)
             {
                 PopupMonitoring.WindowWakeUpOnDay win = new PopupMonitoring.WindowWakeUpOnDay(script.Arg1);
                 if (win.ShowDialog() == true)
                 {
-                    insert_script(new Script() { TypeOfScript = ETypeOfScript.wake_up_on_day, Arg1 = win.Arg1, Cmd = Properties.Resources.WakeUpOnDay, ScheduleDate = win.ScheduleDate });
+                    insert_script(new Script() { TypeOfScript = ETypeOfScript.WakeUpOnDay, Arg1 = win.Arg1, Cmd = Properties.Resources.WakeUpOnDay, ScheduleDate = win.ScheduleDate });
                 }
             }
-            else if (ETypeOfScript.sleep_for == script.TypeOfScript)
+            else if (ETypeOfScript.SleepFor == script.TypeOfScript)
             {
                 PopupMonitoring.WindowSleepFor win = new PopupMonitoring.WindowSleepFor(script.Arg1);
                 if (win.ShowDialog() == true)
                 {
-                    insert_script(new Script() { TypeOfScript = ETypeOfScript.sleep_for, Arg1 = win.Arg1, Cmd = Properties.Resources.SleepFor, ScheduleDate = win.ScheduleDate });
+                    insert_script(new Script() { TypeOfScript = ETypeOfScript.SleepFor, Arg1 = win.Arg1, Cmd = Properties.Resources.SleepFor, ScheduleDate = win.ScheduleDate });
                 }
             }
-            else if (ETypeOfScript.go_back_to_line == script.TypeOfScript)
+            else if (ETypeOfScript.GoBackToLine == script.TypeOfScript)
             {
                 // Count - 2 is the highest line a jump can target, the line before the stop row.
                 // Example: with 6 rows the target range ends at 4.
                 PopupMonitoring.WindowRepeatFrom win = new PopupMonitoring.WindowRepeatFrom(m_scripts.Count - 2, script.Arg1);
                 if (win.ShowDialog() == true)
                 {
-                    insert_script(new Script() { TypeOfScript = ETypeOfScript.go_back_to_line, Arg1 = win.NumberLine.ToString(), Cmd = Properties.Resources.GoBackToLine });
+                    insert_script(new Script() { TypeOfScript = ETypeOfScript.GoBackToLine, Arg1 = win.NumberLine.ToString(), Cmd = Properties.Resources.GoBackToLine });
                 }
             }
-            else if (ETypeOfScript.send_an_email == script.TypeOfScript)
+            else if (ETypeOfScript.SendAnEmail == script.TypeOfScript)
             {
                 PopupMonitoring.WindowSendAnEmail win = new PopupMonitoring.WindowSendAnEmail(script.Arg1);
                 if (win.ShowDialog() == true)
@@ -850,24 +850,24 @@ namespace DravoTix
                     // Every email row shares one address, so changing it here rewrites all of them
                     // before the edited row is replaced.
                     UpdateEmail(win.Email);
-                    insert_script(new Script() { TypeOfScript = ETypeOfScript.send_an_email, Arg1 = win.Email, Cmd = Properties.Resources.MailTo });
+                    insert_script(new Script() { TypeOfScript = ETypeOfScript.SendAnEmail, Arg1 = win.Email, Cmd = Properties.Resources.MailTo });
                 }
             }
-            else if (ETypeOfScript.load_from_ftp_server == script.TypeOfScript)
+            else if (ETypeOfScript.LoadFromFtpServer == script.TypeOfScript)
             {
                 return;
                 // never edited
             }
-            else if (ETypeOfScript.explore_from_pc_by_wifi == script.TypeOfScript)
+            else if (ETypeOfScript.ExploreFromPcByWifi == script.TypeOfScript)
             {
                 PopupMonitoring.WindowExploreFromPcByWifi win = new PopupMonitoring.WindowExploreFromPcByWifi(script.Arg1);
                 if (win.ShowDialog() == true)
                 {
-                    insert_script(new Script() { TypeOfScript = ETypeOfScript.explore_from_pc_by_wifi, Arg1 = win.Arg1, Cmd = Properties.Resources.ExploreFromPcByWifi, ScheduleDate = win.ScheduleDate });
+                    insert_script(new Script() { TypeOfScript = ETypeOfScript.ExploreFromPcByWifi, Arg1 = win.Arg1, Cmd = Properties.Resources.ExploreFromPcByWifi, ScheduleDate = win.ScheduleDate });
                     grid_commands.Items.Refresh();
                 }
             }
-            else if (ETypeOfScript.fullwave_record_only == script.TypeOfScript)
+            else if (ETypeOfScript.FullwaveRecord == script.TypeOfScript)
             {
                 PopupMonitoring.WindowFullwaveConfig win = new PopupMonitoring.WindowFullwaveConfig();
                 // The fullwave window is seeded field by field from the row's configuration, and
@@ -890,7 +890,7 @@ namespace DravoTix
                 if (win.ShowDialog() == true)
                 {
                     Script script2 = new Script();
-                    script2.TypeOfScript = ETypeOfScript.fullwave_record_only;
+                    script2.TypeOfScript = ETypeOfScript.FullwaveRecord;
                     script2.Arg1 = win.Arg1;
                     script2.Cmd = Properties.Resources.FullwaveRecordOnly;
                     script2.FullwaveConfig.InjectionTimeMs = win.InjectionTimeMs;
@@ -910,7 +910,7 @@ namespace DravoTix
                     grid_commands.Items.Refresh();
                 }
             }
-            else if (ETypeOfScript.fullwave_sequence == script.TypeOfScript)
+            else if (ETypeOfScript.FullwaveSequence == script.TypeOfScript)
             {
                 // The sequence window is seeded with the stored sequence file name, not with Arg1,
                 // because Arg1 also holds the config text after "  >>  ".
@@ -937,7 +937,7 @@ namespace DravoTix
                     if (win.ShowDialog() == true)
                     {
                         Script script2 = new Script();
-                        script2.TypeOfScript = ETypeOfScript.fullwave_sequence;
+                        script2.TypeOfScript = ETypeOfScript.FullwaveSequence;
                         script2.Cmd = Properties.Resources.FullWaveSequence;
                         script2.FullwaveConfig.InjectionTimeMs = win.InjectionTimeMs;
                         script2.FullwaveConfig.RecordingTimeS = (int)win.RecordingTimeS;
@@ -974,8 +974,8 @@ namespace DravoTix
 
         /// <summary>
         /// Enables the add buttons according to the script's limits. The grid holds at most
-        /// s_max_scripts rows, stop row included. Sequence-based acquisitions (start_sequence_acq,
-        /// fullwave_sequence) and single acquisitions (start_acq, fullwave_record_only) are never
+        /// s_max_scripts rows, stop row included. Sequence-based acquisitions (StartSequenceAcq,
+        /// FullwaveSequence) and single acquisitions (StartAcq, FullwaveRecord) are never
         /// offered together once one kind is present. Distinct sequence/data file names and
         /// distinct fullwave configurations are each capped.
         /// </summary>
@@ -1025,11 +1025,11 @@ namespace DravoTix
             HashSet<TFullwaveConfig> hashSConfig = new HashSet<TFullwaveConfig>();
             foreach (Script script in m_scripts)
             {
-                if (script.TypeOfScript == ETypeOfScript.start_sequence_acq || script.TypeOfScript == ETypeOfScript.fullwave_sequence)
+                if (script.TypeOfScript == ETypeOfScript.StartSequenceAcq || script.TypeOfScript == ETypeOfScript.FullwaveSequence)
                 {
-                    if (script.TypeOfScript == ETypeOfScript.fullwave_sequence)
+                    if (script.TypeOfScript == ETypeOfScript.FullwaveSequence)
                     {
-                        // A fullwave_sequence Arg1 has the form "sequence path  >>  config text",
+                        // A FullwaveSequence Arg1 has the form "sequence path  >>  config text",
                         // so the first space-separated token is taken as the sequence path.
                         string[] splitStr = script.Arg1.Split(' ');
                         if (splitStr.Length > 0)
@@ -1038,20 +1038,20 @@ namespace DravoTix
                         }
                         hashSConfig.Add(script.FullwaveConfig);
                     }
-                    else if (script.TypeOfScript == ETypeOfScript.start_sequence_acq)
+                    else if (script.TypeOfScript == ETypeOfScript.StartSequenceAcq)
                     {
                         hashSet.Add(Path.GetFileName(script.Arg1));
                     }
                     button_start_acq.IsEnabled = false;
                     button_fullwave_record.IsEnabled = false;
                 }
-                if (script.TypeOfScript == ETypeOfScript.start_acq || script.TypeOfScript == ETypeOfScript.fullwave_record_only)
+                if (script.TypeOfScript == ETypeOfScript.StartAcq || script.TypeOfScript == ETypeOfScript.FullwaveRecord)
                 {
-                    if (script.TypeOfScript == ETypeOfScript.fullwave_record_only)
+                    if (script.TypeOfScript == ETypeOfScript.FullwaveRecord)
                     {
                         hashSConfig.Add(script.FullwaveConfig);
                     }
-                    else if (script.TypeOfScript == ETypeOfScript.start_acq)
+                    else if (script.TypeOfScript == ETypeOfScript.StartAcq)
                     {
                         hashSet.Add(Path.GetFileName(script.Arg1));
                     }
@@ -1118,7 +1118,7 @@ namespace DravoTix
                     Script script = (Script)grid_commands.SelectedItem;
                     // Transfer and FTP load rows carry no editable parameters, so Edit stays
                     // disabled for them.
-                    if (ETypeOfScript.load_from_ftp_server != script.TypeOfScript && ETypeOfScript.force_memory_transfer != script.TypeOfScript)
+                    if (ETypeOfScript.LoadFromFtpServer != script.TypeOfScript && ETypeOfScript.ForceMemoryTransfer != script.TypeOfScript)
                     {
                         button_edit_script.IsEnabled = true;
                     }
@@ -1139,7 +1139,7 @@ namespace DravoTix
         {
             foreach (Script script in m_scripts)
             {
-                if (script.TypeOfScript == ETypeOfScript.send_an_email)
+                if (script.TypeOfScript == ETypeOfScript.SendAnEmail)
                 {
                     return script.Arg1;
                 }
@@ -1151,7 +1151,7 @@ namespace DravoTix
         {
             for (int i = 0; i < m_scripts.Count; i++)
             {
-                if (m_scripts[i].TypeOfScript == ETypeOfScript.send_an_email)
+                if (m_scripts[i].TypeOfScript == ETypeOfScript.SendAnEmail)
                 {
                     m_scripts[i].Arg1 = email;
                 }
@@ -1162,7 +1162,7 @@ namespace DravoTix
         /// <summary>
         /// Every entry goes to the Monitoring log channel. The severity defaults to Information.
         /// </summary>
-        private void AddLog(string message, SeverityLogger level = SeverityLogger.Information)
+        private void AddLog(string message, SeverityLogger level = SeverityLogger.Info)
         {
             LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.Monitoring), message, ExtensionSeverityLogger.ToString(level));
         }
@@ -1182,11 +1182,11 @@ namespace DravoTix
             if (win.ShowDialog() == true)
             {
                 Workspace = win.Workspace;
-                // One start_sequence_acq row is inserted per selected sequence file, in the order
+                // One StartSequenceAcq row is inserted per selected sequence file, in the order
                 // the window returns them.
                 foreach (string path in win.Arg1)
                 {
-                    insert_script(new Script() { TypeOfScript = ETypeOfScript.start_sequence_acq, Arg1 = path, Cmd = Properties.Resources.StartSequenceAcq });
+                    insert_script(new Script() { TypeOfScript = ETypeOfScript.StartSequenceAcq, Arg1 = path, Cmd = Properties.Resources.StartSequenceAcq });
                 }
             }
         }
@@ -1197,7 +1197,7 @@ namespace DravoTix
             PopupMonitoring.WindowStartAcq win = new PopupMonitoring.WindowStartAcq();
             if (win.ShowDialog() == true)
             {
-                insert_script(new Script() { TypeOfScript = ETypeOfScript.start_acq, Arg1 = win.Arg1, Cmd = Properties.Resources.StartAcq });
+                insert_script(new Script() { TypeOfScript = ETypeOfScript.StartAcq, Arg1 = win.Arg1, Cmd = Properties.Resources.StartAcq });
             }
         }
 
@@ -1207,7 +1207,7 @@ namespace DravoTix
             PopupMonitoring.WindowWakeUpOnTime win = new PopupMonitoring.WindowWakeUpOnTime("");
             if (win.ShowDialog() == true)
             {
-                insert_script(new Script() { TypeOfScript = ETypeOfScript.wake_up_on_time, Arg1 = win.Arg1, Cmd = Properties.Resources.WakeUpOnTime, ScheduleDate = win.ScheduleDate });
+                insert_script(new Script() { TypeOfScript = ETypeOfScript.WakeUpOnTime, Arg1 = win.Arg1, Cmd = Properties.Resources.WakeUpOnTime, ScheduleDate = win.ScheduleDate });
             }
         }
 
@@ -1217,7 +1217,7 @@ namespace DravoTix
             PopupMonitoring.WindowWakeUpOnDay win = new PopupMonitoring.WindowWakeUpOnDay("");
             if (win.ShowDialog() == true)
             {
-                insert_script(new Script() { TypeOfScript = ETypeOfScript.wake_up_on_day, Arg1 = win.Arg1, Cmd = Properties.Resources.WakeUpOnDay, ScheduleDate = win.ScheduleDate });
+                insert_script(new Script() { TypeOfScript = ETypeOfScript.WakeUpOnDay, Arg1 = win.Arg1, Cmd = Properties.Resources.WakeUpOnDay, ScheduleDate = win.ScheduleDate });
             }
         }
 
@@ -1227,7 +1227,7 @@ namespace DravoTix
             PopupMonitoring.WindowSleepFor win = new PopupMonitoring.WindowSleepFor("");
             if (win.ShowDialog() == true)
             {
-                insert_script(new Script() { TypeOfScript = ETypeOfScript.sleep_for, Arg1 = win.Arg1, Cmd = Properties.Resources.SleepFor, ScheduleDate = win.ScheduleDate });
+                insert_script(new Script() { TypeOfScript = ETypeOfScript.SleepFor, Arg1 = win.Arg1, Cmd = Properties.Resources.SleepFor, ScheduleDate = win.ScheduleDate });
             }
         }
 
@@ -1245,7 +1245,7 @@ namespace DravoTix
             PopupMonitoring.WindowRepeatFrom win = new PopupMonitoring.WindowRepeatFrom(m_scripts.Count - 2, numberLine);
             if (win.ShowDialog() == true)
             {
-                insert_script(new Script() { TypeOfScript = ETypeOfScript.go_back_to_line, Arg1 = win.NumberLine.ToString(), Cmd = Properties.Resources.GoBackToLine });
+                insert_script(new Script() { TypeOfScript = ETypeOfScript.GoBackToLine, Arg1 = win.NumberLine.ToString(), Cmd = Properties.Resources.GoBackToLine });
             }
         }
 
@@ -1267,7 +1267,7 @@ namespace DravoTix
                     }
                     UpdateEmail(win.Email);
                 }
-                insert_script(new Script() { TypeOfScript = ETypeOfScript.send_an_email, Arg1 = win.Email, Cmd = Properties.Resources.MailTo });
+                insert_script(new Script() { TypeOfScript = ETypeOfScript.SendAnEmail, Arg1 = win.Email, Cmd = Properties.Resources.MailTo });
             }
         }
 
@@ -1280,7 +1280,7 @@ namespace DravoTix
             {
                 return;
             }
-            insert_script(new Script() { TypeOfScript = ETypeOfScript.force_memory_transfer, Cmd = Properties.Resources.ForceMemoryTransfer });
+            insert_script(new Script() { TypeOfScript = ETypeOfScript.ForceMemoryTransfer, Cmd = Properties.Resources.ForceMemoryTransfer });
         }
 
         private void button_load_from_ftp_server_Click(object sender, RoutedEventArgs e)
@@ -1294,7 +1294,7 @@ namespace DravoTix
             }
             // This command always targets the fixed script name Program.scr. It has no dialog and
             // cannot be edited afterwards.
-            insert_script(new Script() { TypeOfScript = ETypeOfScript.load_from_ftp_server, Arg1 = "Program.scr", Cmd = Properties.Resources.LoadFromFtpServer });
+            insert_script(new Script() { TypeOfScript = ETypeOfScript.LoadFromFtpServer, Arg1 = "Program.scr", Cmd = Properties.Resources.LoadFromFtpServer });
         }
 
         private void button_explore_from_pc_by_wifi_Click(object sender, RoutedEventArgs e)
@@ -1303,7 +1303,7 @@ namespace DravoTix
             PopupMonitoring.WindowExploreFromPcByWifi win = new PopupMonitoring.WindowExploreFromPcByWifi("");
             if (win.ShowDialog() == true)
             {
-                insert_script(new Script() { TypeOfScript = ETypeOfScript.explore_from_pc_by_wifi, Arg1 = win.Arg1, Cmd = Properties.Resources.ExploreFromPcByWifi, ScheduleDate = win.ScheduleDate });
+                insert_script(new Script() { TypeOfScript = ETypeOfScript.ExploreFromPcByWifi, Arg1 = win.Arg1, Cmd = Properties.Resources.ExploreFromPcByWifi, ScheduleDate = win.ScheduleDate });
                 grid_commands.Items.Refresh();
             }
         }
@@ -1316,7 +1316,7 @@ namespace DravoTix
             if (win.ShowDialog() == true)
             {
                 Script script = new Script();
-                script.TypeOfScript = ETypeOfScript.fullwave_record_only;
+                script.TypeOfScript = ETypeOfScript.FullwaveRecord;
                 script.Arg1 = win.Arg1;
                 script.Cmd = Properties.Resources.FullwaveRecordOnly;
                 script.FullwaveConfig.InjectionTimeMs = win.InjectionTimeMs;
@@ -1347,14 +1347,14 @@ namespace DravoTix
                 PopupMonitoring.WindowFullwaveConfig win = new PopupMonitoring.WindowFullwaveConfig();
                 if (win.ShowDialog() == true)
                 {
-                    // One fullwave_sequence row is added per chosen sequence file. All of them
+                    // One FullwaveSequence row is added per chosen sequence file. All of them
                     // share the single configuration entered once. Each insert goes before the
                     // stop row, or replaces the selected row for the first file and then goes
                     // after it.
                     foreach (string path in win_acq.Arg1)
                     {
                         Script script = new Script();
-                        script.TypeOfScript = ETypeOfScript.fullwave_sequence;
+                        script.TypeOfScript = ETypeOfScript.FullwaveSequence;
                         script.Cmd = Properties.Resources.FullWaveSequence;
                         script.FullwaveConfig.InjectionTimeMs = win.InjectionTimeMs;
                         script.FullwaveConfig.RecordingTimeS = (int)win.RecordingTimeS;
@@ -1380,7 +1380,7 @@ namespace DravoTix
         private void button_add_script_Click(object sender, RoutedEventArgs e)
         {
             AddLog("Add script click");
-            insert_script_previous(new Script() { TypeOfScript = ETypeOfScript.stop_monitoring, Cmd = Properties.Resources.StopMonitoring });
+            insert_script_previous(new Script() { TypeOfScript = ETypeOfScript.StopMonitoring, Cmd = Properties.Resources.StopMonitoring });
         }
 
         private void button_delete_script_Click(object sender, RoutedEventArgs e)

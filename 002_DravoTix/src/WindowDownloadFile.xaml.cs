@@ -59,7 +59,7 @@ namespace DravoTix
         {
             if (m_messageError != "")
             {
-                LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.MainWindow), m_messageError, ExtensionSeverityLogger.ToString(SeverityLogger.error));
+                LoggerUI.Instance.Add(ExtensionSystemLog.ToString(ESystemLog.MainWindow), m_messageError, ExtensionSeverityLogger.ToString(SeverityLogger.Error));
                 MessageBox.Show(m_messageError, Properties.Resources.Error, MessageBoxButton.OK, MessageBoxImage.Error);
                 m_messageError = "";
             }
@@ -84,7 +84,7 @@ namespace DravoTix
                 // Runs on the worker thread; the worker is passed so the update code can report
                 // progress, which is marshalled back to the UI thread through
                 // worker_ProgressChanged.
-                m_canInstallUpdate = UpdateVersion.installLastVersion(myVersion, ESoftwareIris.Terra, sender as BackgroundWorker);
+                m_canInstallUpdate = UpdateVersion.installLastVersion(myVersion, ESoftwareIris.MonitoringTerra, sender as BackgroundWorker);
             }
             catch (Exception ex)
             {

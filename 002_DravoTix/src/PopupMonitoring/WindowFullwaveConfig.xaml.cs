@@ -105,7 +105,7 @@ namespace DravoTix.PopupMonitoring
             m_input_signal_level.Add(Properties.Resources.RhoLevel);
             m_input_signal_level.Add(Properties.Resources.IpLevel);
             combobox_input_signal_lvl.ItemsSource = m_input_signal_level;
-            InputSignalLevel = EInputSignalLevel.Rho;
+            InputSignalLevel = EInputSignalLevel.RhoLevel;
 
             // Vab
             m_vab_v.Clear();
@@ -120,7 +120,7 @@ namespace DravoTix.PopupMonitoring
             m_vab_v.Add("800 V"); // send to C++ : 6 enum
             m_vab_v.Add(Properties.Resources.VabMaximum); // send to C++ : 7 enum
             combobox_vab_v.ItemsSource = m_vab_v;
-            VabV = EVabV.V12;
+            VabV = EVabV.Volt12;
 
             // Noise rejection 
             m_noise_rejection.Clear();
@@ -131,7 +131,7 @@ namespace DravoTix.PopupMonitoring
             m_noise_rejection.Add(Properties.Resources.Lowpass256Hz); // send to C++ : 2 enum
             m_noise_rejection.Add(Properties.Resources.OffLowpass512Hz); // send to C++ : 3 enum
             combobox_noise_rejection.ItemsSource = m_noise_rejection;
-            NoiseRejection = ENoiseRejection.StandardLowpass10Hz;
+            NoiseRejection = ENoiseRejection.Standard;
 
             Notch = ENotch.Reject50Hz;
 
@@ -153,7 +153,7 @@ namespace DravoTix.PopupMonitoring
 
 
             combobox_type_of_fullwave_start.ItemsSource = m_type_of_fullwave_start;
-            TypeOfFullwaveStart = ETypeOfFullwaveStart.Receive100Only;
+            TypeOfFullwaveStart = ETypeOfFullwaveStart.Rx100;
 
             // Sampling rate
             combobox_sampling_rate.ItemsSource = m_sampling_rate;
@@ -182,7 +182,7 @@ namespace DravoTix.PopupMonitoring
 
         #region IAB
         /// <summary>
-        /// The allowed range depends on mode. It is 50..2500 when regulation is CstId in a transmit
+        /// The allowed range depends on mode. It is 50..2500 when regulation is SetFixedIab in a transmit
         /// mode, and 0..100000 otherwise. Both accessors recompute MinIab/MaxIab on every access
         /// before clamping.
         /// </summary>
@@ -197,8 +197,8 @@ namespace DravoTix.PopupMonitoring
                 MinIab = 0;
                 MaxIab = 100000;
 
-                if (TypeReg == ETypeReg.CstId)
-                    if (TypeOfFullwaveStart == ETypeOfFullwaveStart.Tx100DutyCycle || TypeOfFullwaveStart == ETypeOfFullwaveStart.Tx50DutyCycle)
+                if (TypeReg == ETypeReg.SetFixedIab)
+                    if (TypeOfFullwaveStart == ETypeOfFullwaveStart.TxRx100 || TypeOfFullwaveStart == ETypeOfFullwaveStart.TxRx50)
                     {
                         MinIab = 50;
                         MaxIab = 2500;
@@ -239,8 +239,8 @@ namespace DravoTix.PopupMonitoring
                 MinIab = 0;
                 MaxIab = 100000;
 
-                if (TypeReg == ETypeReg.CstId)
-                    if (TypeOfFullwaveStart == ETypeOfFullwaveStart.Tx100DutyCycle || TypeOfFullwaveStart == ETypeOfFullwaveStart.Tx50DutyCycle)
+                if (TypeReg == ETypeReg.SetFixedIab)
+                    if (TypeOfFullwaveStart == ETypeOfFullwaveStart.TxRx100 || TypeOfFullwaveStart == ETypeOfFullwaveStart.TxRx50)
                     {
                         MinIab = 50;
                         MaxIab = 2500;
@@ -315,7 +315,7 @@ namespace DravoTix.PopupMonitoring
 
                     d *= InjectionTimeMs / 1000.0;
 
-                    if (TypeOfFullwaveStart == ETypeOfFullwaveStart.Tx50DutyCycle || TypeOfFullwaveStart == ETypeOfFullwaveStart.Receive50Only)
+                    if (TypeOfFullwaveStart == ETypeOfFullwaveStart.TxRx50 || TypeOfFullwaveStart == ETypeOfFullwaveStart.Rx50)
                         d *= 2;
 
                     // Above 64000 s the stack count is lowered to the largest value that fits. For
@@ -326,7 +326,7 @@ namespace DravoTix.PopupMonitoring
                     if (d > 64000)
                     {
                         double d2 = 64000;
-                        if (TypeOfFullwaveStart == ETypeOfFullwaveStart.Receive50Only || TypeOfFullwaveStart == ETypeOfFullwaveStart.Tx50DutyCycle)
+                        if (TypeOfFullwaveStart == ETypeOfFullwaveStart.Rx50 || TypeOfFullwaveStart == ETypeOfFullwaveStart.TxRx50)
                             d2 /= 2;
 
                         d2 /= InjectionTimeMs / 1000.0;
@@ -410,7 +410,7 @@ namespace DravoTix.PopupMonitoring
         #region Type of fullwave start
         /// <summary>
         /// The combo box index is the source of truth. Items must be added in the same order as the
-        /// ETypeOfFullwaveStart values. With no selection, Receive100Only is returned.
+        /// ETypeOfFullwaveStart values. With no selection, Rx100 is returned.
         /// </summary>
         public ETypeOfFullwaveStart TypeOfFullwaveStart
         {
@@ -418,17 +418,17 @@ namespace DravoTix.PopupMonitoring
             {
                 if (combobox_type_of_fullwave_start.SelectedIndex != -1)
                 {
-                    if (combobox_type_of_fullwave_start.SelectedIndex == (int)ETypeOfFullwaveStart.Receive100Only)
-                        return ETypeOfFullwaveStart.Receive100Only;
-                    else if (combobox_type_of_fullwave_start.SelectedIndex == (int)ETypeOfFullwaveStart.Receive50Only)
-                        return ETypeOfFullwaveStart.Receive50Only;
-                    else if (combobox_type_of_fullwave_start.SelectedIndex == (int)ETypeOfFullwaveStart.Tx100DutyCycle)
-                        return ETypeOfFullwaveStart.Tx100DutyCycle;
-                    else if (combobox_type_of_fullwave_start.SelectedIndex == (int)ETypeOfFullwaveStart.Tx50DutyCycle)
-                        return ETypeOfFullwaveStart.Tx50DutyCycle;
+                    if (combobox_type_of_fullwave_start.SelectedIndex == (int)ETypeOfFullwaveStart.Rx100)
+                        return ETypeOfFullwaveStart.Rx100;
+                    else if (combobox_type_of_fullwave_start.SelectedIndex == (int)ETypeOfFullwaveStart.Rx50)
+                        return ETypeOfFullwaveStart.Rx50;
+                    else if (combobox_type_of_fullwave_start.SelectedIndex == (int)ETypeOfFullwaveStart.TxRx100)
+                        return ETypeOfFullwaveStart.TxRx100;
+                    else if (combobox_type_of_fullwave_start.SelectedIndex == (int)ETypeOfFullwaveStart.TxRx50)
+                        return ETypeOfFullwaveStart.TxRx50;
                 }
 
-                return ETypeOfFullwaveStart.Receive100Only;
+                return ETypeOfFullwaveStart.Rx100;
             }
 
             // Selecting the index first matters: the Iab = Iab reassignment below reads
@@ -440,16 +440,16 @@ namespace DravoTix.PopupMonitoring
                 Iab = Iab;
                 switch (value)
                 {
-                    case ETypeOfFullwaveStart.Receive100Only:
-                    case ETypeOfFullwaveStart.Receive50Only:
+                    case ETypeOfFullwaveStart.Rx100:
+                    case ETypeOfFullwaveStart.Rx50:
                         panel_input_signal_lvl.Visibility = Visibility.Hidden;
                         panel_vab_max_v.Visibility = Visibility.Hidden;
                         panel_tx_para_iab.Visibility = Visibility.Visible;
                         combobox_type_regulated.Visibility = Visibility.Hidden;
                         combobox_vab_v.Visibility = Visibility.Hidden;
                         break;
-                    case ETypeOfFullwaveStart.Tx100DutyCycle:
-                    case ETypeOfFullwaveStart.Tx50DutyCycle:
+                    case ETypeOfFullwaveStart.TxRx100:
+                    case ETypeOfFullwaveStart.TxRx50:
                         panel_input_signal_lvl.Visibility = Visibility.Hidden;
                         panel_vab_max_v.Visibility = Visibility.Hidden;
                         panel_tx_para_iab.Visibility = Visibility.Hidden;
@@ -466,7 +466,7 @@ namespace DravoTix.PopupMonitoring
         #region Type regulated
         /// <summary>
         /// Items in m_type_reg must follow the ETypeReg order, because the index is cast directly.
-        /// With no selection, CstRho is returned.
+        /// With no selection, VabRegulated is returned.
         /// </summary>
         public ETypeReg TypeReg
         {
@@ -474,19 +474,19 @@ namespace DravoTix.PopupMonitoring
             {
                 if (combobox_type_regulated.SelectedIndex != -1)
                 {
-                    if (combobox_type_regulated.SelectedIndex == (int)ETypeReg.CstRho)
-                        return ETypeReg.CstRho;
-                    else if (combobox_type_regulated.SelectedIndex == (int)ETypeReg.CstIp)
-                        return ETypeReg.CstIp;
-                    else if (combobox_type_regulated.SelectedIndex == (int)ETypeReg.CstVab)
-                        return ETypeReg.CstVab;
-                    else if (combobox_type_regulated.SelectedIndex == (int)ETypeReg.CstId)
-                        return ETypeReg.CstId;
-                    else if (combobox_type_regulated.SelectedIndex == (int)ETypeReg.External100VDC)
-                        return ETypeReg.External100VDC;
+                    if (combobox_type_regulated.SelectedIndex == (int)ETypeReg.VabRegulated)
+                        return ETypeReg.VabRegulated;
+                    else if (combobox_type_regulated.SelectedIndex == (int)ETypeReg.IabRegulated)
+                        return ETypeReg.IabRegulated;
+                    else if (combobox_type_regulated.SelectedIndex == (int)ETypeReg.SetFixedVab)
+                        return ETypeReg.SetFixedVab;
+                    else if (combobox_type_regulated.SelectedIndex == (int)ETypeReg.SetFixedIab)
+                        return ETypeReg.SetFixedIab;
+                    else if (combobox_type_regulated.SelectedIndex == (int)ETypeReg.ExternalDc)
+                        return ETypeReg.ExternalDc;
                 }
 
-                return ETypeReg.CstRho;
+                return ETypeReg.VabRegulated;
             }
 
             set
@@ -495,7 +495,7 @@ namespace DravoTix.PopupMonitoring
 
                 // In the receive-only modes, regulation controls stay hidden whatever value is
                 // set. Only Iab entry is shown.
-                if (TypeOfFullwaveStart == ETypeOfFullwaveStart.Receive100Only || ETypeOfFullwaveStart.Receive50Only == TypeOfFullwaveStart)
+                if (TypeOfFullwaveStart == ETypeOfFullwaveStart.Rx100 || ETypeOfFullwaveStart.Rx50 == TypeOfFullwaveStart)
                 {
                     panel_input_signal_lvl.Visibility = Visibility.Hidden;
                     panel_vab_max_v.Visibility = Visibility.Hidden;
@@ -507,29 +507,29 @@ namespace DravoTix.PopupMonitoring
                 {
                     switch (value)
                     {
-                        case ETypeReg.CstRho:
-                        case ETypeReg.CstIp:
+                        case ETypeReg.VabRegulated:
+                        case ETypeReg.IabRegulated:
                             panel_input_signal_lvl.Visibility = Visibility.Visible;
                             panel_vab_max_v.Visibility = Visibility.Visible;
                             panel_tx_para_iab.Visibility = Visibility.Hidden;
                             combobox_vab_v.Visibility = Visibility.Hidden;
                             break;
-                        case ETypeReg.CstVab:
+                        case ETypeReg.SetFixedVab:
                             panel_input_signal_lvl.Visibility = Visibility.Hidden;
                             panel_vab_max_v.Visibility = Visibility.Hidden;
                             panel_tx_para_iab.Visibility = Visibility.Hidden;
                             combobox_vab_v.Visibility = Visibility.Visible;
                             break;
-                        case ETypeReg.CstId:
+                        case ETypeReg.SetFixedIab:
                             panel_input_signal_lvl.Visibility = Visibility.Hidden;
                             panel_vab_max_v.Visibility = Visibility.Visible;
                             panel_tx_para_iab.Visibility = Visibility.Visible;
                             combobox_vab_v.Visibility = Visibility.Hidden;
-                            // This re-clamps Iab now that CstId regulation narrows the range to
+                            // This re-clamps Iab now that SetFixedIab regulation narrows the range to
                             // 50..2500.
                             Iab = Iab;
                             break;
-                        case ETypeReg.External100VDC:
+                        case ETypeReg.ExternalDc:
 
                             panel_input_signal_lvl.Visibility = Visibility.Hidden;
                             panel_vab_max_v.Visibility = Visibility.Hidden;
@@ -549,13 +549,13 @@ namespace DravoTix.PopupMonitoring
             {
                 if (combobox_input_signal_lvl.SelectedIndex != -1)
                 {
-                    if (combobox_input_signal_lvl.SelectedIndex == (int)EInputSignalLevel.Rho)
-                        return EInputSignalLevel.Rho;
-                    else if (combobox_input_signal_lvl.SelectedIndex == (int)EInputSignalLevel.Ip)
-                        return EInputSignalLevel.Ip;
+                    if (combobox_input_signal_lvl.SelectedIndex == (int)EInputSignalLevel.RhoLevel)
+                        return EInputSignalLevel.RhoLevel;
+                    else if (combobox_input_signal_lvl.SelectedIndex == (int)EInputSignalLevel.IpLevel)
+                        return EInputSignalLevel.IpLevel;
                 }
 
-                return EInputSignalLevel.Rho;
+                return EInputSignalLevel.RhoLevel;
             }
 
             set
@@ -575,7 +575,7 @@ namespace DravoTix.PopupMonitoring
                     return (EVabV)combobox_vab_v.SelectedIndex;
                 }
 
-                return EVabV.V12;
+                return EVabV.Volt12;
             }
 
             set
@@ -595,7 +595,7 @@ namespace DravoTix.PopupMonitoring
                     return (ENoiseRejection)combobox_noise_rejection.SelectedIndex;
                 }
 
-                return ENoiseRejection.StandardLowpass10Hz;
+                return ENoiseRejection.Standard;
             }
 
             set
@@ -605,12 +605,12 @@ namespace DravoTix.PopupMonitoring
                 // hidden for 256 Hz and for 512 Hz (off).
                 switch (value)
                 {
-                    case ENoiseRejection.StandardLowpass10Hz:
-                    case ENoiseRejection.Lowpass40Hz:
+                    case ENoiseRejection.Standard:
+                    case ENoiseRejection.Lowpass40:
                         group_notch.Visibility = Visibility.Visible;
                         break;
-                    case ENoiseRejection.Lowpass256Hz:
-                    case ENoiseRejection.OffLowpass512Hz:
+                    case ENoiseRejection.Lowpass256:
+                    case ENoiseRejection.Off:
                         group_notch.Visibility = Visibility.Hidden;
                         break;
                 }
@@ -683,9 +683,9 @@ namespace DravoTix.PopupMonitoring
         {
             TypeOfFullwaveStart = (ETypeOfFullwaveStart)combobox_type_of_fullwave_start.SelectedIndex;
 
-            // Switching to a transmit mode always resets regulation to CstRho.
-            if (TypeOfFullwaveStart != ETypeOfFullwaveStart.Receive50Only && TypeOfFullwaveStart != ETypeOfFullwaveStart.Receive100Only)
-                    TypeReg = ETypeReg.CstRho;
+            // Switching to a transmit mode always resets regulation to VabRegulated.
+            if (TypeOfFullwaveStart != ETypeOfFullwaveStart.Rx50 && TypeOfFullwaveStart != ETypeOfFullwaveStart.Rx100)
+                    TypeReg = ETypeReg.VabRegulated;
         }
 
         private void combobox_type_regulated_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -743,8 +743,8 @@ namespace DravoTix.PopupMonitoring
             // The upper bound mirrors the Iab accessors, so typing can never exceed the current
             // mode's maximum.
             MaxIab = 100000;
-            if (TypeReg == ETypeReg.CstId)
-                if (TypeOfFullwaveStart == ETypeOfFullwaveStart.Tx100DutyCycle || TypeOfFullwaveStart == ETypeOfFullwaveStart.Tx50DutyCycle)
+            if (TypeReg == ETypeReg.SetFixedIab)
+                if (TypeOfFullwaveStart == ETypeOfFullwaveStart.TxRx100 || TypeOfFullwaveStart == ETypeOfFullwaveStart.TxRx50)
                     MaxIab = 2500;
 
             TextBox textBox = sender as TextBox;
