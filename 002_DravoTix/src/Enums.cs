@@ -1,0 +1,33 @@
+namespace DravoTix.Enums
+{
+    public enum ItemType
+    {
+        Folder,
+        File
+    }
+
+    /// <summary>
+    /// Small is 0, which ShellManager.GetIcon tests for.
+    /// </summary>
+    public enum IconSize
+    {
+        Small = 0,
+        Large
+    }
+
+    public enum ItemState
+    {
+        Undefined,
+        Open,
+        Close
+    }
+
+    /// <summary>
+    /// The Win32 file attributes that SHGetFileInfo reads with SHGFI_USEFILEATTRIBUTES.
+    /// </summary>
+    public enum FileAttributes : uint
+    {
+        FileAttributeDirectory = 0x10,
+        FileAttributeNormal = 0x80
+    }
+}
