@@ -1160,7 +1160,7 @@ namespace DravoTix
         }
 
         /// <summary>
-        /// Every entry goes to the Monitoring log channel. The severity defaults to Information.
+        /// Every entry goes to the Monitoring log channel. The severity defaults to Info.
         /// </summary>
         private void AddLog(string message, SeverityLogger level = SeverityLogger.Info)
         {
