@@ -9,11 +9,11 @@ namespace Utils
     {
         public static void DownloadFile(this HttpClient client, Uri uri, String FileName)
         {
-            using (var s = client.GetStreamAsync(uri))
+            using (var s = client.GetStreamAsync(uri).Result)
             {
                 using (var fs = new System.IO.FileStream(FileName, System.IO.FileMode.CreateNew))
                 {
-                    s.Result.CopyToAsync(fs).Wait();
+                    s.CopyToAsync(fs).Wait();
                 }
             }
         }
@@ -21,18 +21,18 @@ namespace Utils
         public static void DownloadFileWithProgress(this HttpClient client, string requestUri, System.IO.Stream destination, IProgress<float> progress = null, CancellationToken cancellationToken = default(CancellationToken))
         {
             long? contentLength;
-            using (var response = client.GetAsync(requestUri, HttpCompletionOption.ResponseHeadersRead))
+            using (var response = client.GetAsync(requestUri, HttpCompletionOption.ResponseHeadersRead).Result)
             {
-                contentLength = response.Result.Content.Headers.ContentLength;
-                using (var download = response.Result.Content.ReadAsStreamAsync())
+                contentLength = response.Content.Headers.ContentLength;
+                using (var download = response.Content.ReadAsStreamAsync().Result)
                 {
                     if (progress == null || contentLength == null)
                     {
-                        download.Result.CopyToAsync(destination).Wait();
+                        download.CopyToAsync(destination).Wait();
                         return;
                     }
                     var relativeProgress = new Progress<long>(totalBytes => progress.Report((float)totalBytes / (float)(contentLength)));
-                    download.Result.CopyToAsync(destination, 81920, relativeProgress, cancellationToken).Wait();
+                    download.CopyToAsync(destination, 81920, relativeProgress, cancellationToken).Wait();
                     progress.Report(1);
                 }
             }

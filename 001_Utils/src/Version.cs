@@ -79,7 +79,7 @@ namespace Utils
 
     public class UpdateVersion
     {
-        private static string s_url_json = "http://www.updates.example/Download/versions.txt";
+        private static string s_url_json = "https://www.updates.example/Download/versions.txt";
 
         public static Version getLastVersion(string url, string keySoft)
         {
@@ -111,6 +111,7 @@ namespace Utils
         {
             // get temp file then add .exe extension
             var filePath = System.IO.Path.GetTempFileName();
+            System.IO.File.Delete(filePath);
             filePath = System.IO.Path.ChangeExtension(filePath, ".exe");
 
             using (var client = new System.Net.Http.HttpClient())
@@ -138,6 +139,8 @@ namespace Utils
         {
             Version version = getLastVersion(s_url_json, SoftwareIris.ToString(soft));
             if (!(actual < version)) return false;
+            // The set-up file is run, so it is only taken over HTTPS
+            if (!Uri.TryCreate(version.Url, UriKind.Absolute, out Uri setupUri) || setupUri.Scheme != Uri.UriSchemeHttps) return false;
 
             var fileName = downloadFile(version.Url, worker);
             if (!System.IO.File.Exists(fileName)) return false;

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -26,6 +27,7 @@ namespace Program.Tests
 
         private readonly HttpListener m_listener = new HttpListener();
         private readonly Dictionary<string, byte[]> m_served = new Dictionary<string, byte[]>();
+        private readonly ConcurrentBag<string> m_requested = new ConcurrentBag<string>();
         private readonly string m_url;
 
         /// <summary>
@@ -46,6 +48,7 @@ namespace Program.Tests
                 {
                     HttpListenerContext context;
                     try { context = m_listener.GetContext(); } catch (Exception) { return; }
+                    m_requested.Add(context.Request.Url.AbsolutePath);
                     byte[] body = m_served[context.Request.Url.AbsolutePath];
                     context.Response.ContentLength64 = body.Length;
                     context.Response.OutputStream.Write(body, 0, body.Length);
@@ -137,6 +140,28 @@ namespace Program.Tests
             }
             Assert.Equal(content, File.ReadAllText(target));
             File.Delete(target);
+        }
+
+        [Fact]
+        public void InstallRefusesASetupNotServedOverHttps()
+        {
+            string setup = Serve("/setup.exe", "x");
+            string list = Serve("/versions.txt",
+                "{ \"monitoringTerra\": { \"url\": \"" + setup + "\", \"version\": { \"maj\": 99 } } }");
+            FieldInfo field = typeof(UpdateVersion).GetField("s_url_json", BindingFlags.NonPublic | BindingFlags.Static);
+            string old_url = (string)field.GetValue(null);
+            field.SetValue(null, list);
+            try
+            {
+                BackgroundWorker worker = new BackgroundWorker { WorkerReportsProgress = true };
+                Assert.True(UpdateVersion.canUpdate(new Utils.Version(), ESoftwareIris.MonitoringTerra));
+                Assert.False(UpdateVersion.installLastVersion(new Utils.Version(), ESoftwareIris.MonitoringTerra, worker));
+                Assert.DoesNotContain("/setup.exe", m_requested);
+            }
+            finally
+            {
+                field.SetValue(null, old_url);
+            }
         }
 
         [Fact]
