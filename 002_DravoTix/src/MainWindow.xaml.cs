@@ -100,31 +100,34 @@ namespace DravoTix
         {
             // Each level is created if absent and then reopened for writing, so the whole path
             // exists after the first run.
-            RegistryKey destination = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software", true);
-            destination.CreateSubKey("EvveVo");
-            RegistryKey destination1 = destination.OpenSubKey("EvveVo", true);
-            destination1.CreateSubKey("DravoTix");
-            RegistryKey destination2 = destination1.OpenSubKey("DravoTix", true);
-            destination2.CreateSubKey("Preferences");
-            RegistryKey destination3 = destination2.OpenSubKey("Preferences", true);
-            destination3.SetValue("lang", (int)m_language);
+            using (RegistryKey destination = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software", true))
+            using (destination.CreateSubKey("EvveVo"))
+            using (RegistryKey destination1 = destination.OpenSubKey("EvveVo", true))
+            using (destination1.CreateSubKey("DravoTix"))
+            using (RegistryKey destination2 = destination1.OpenSubKey("DravoTix", true))
+            using (destination2.CreateSubKey("Preferences"))
+            using (RegistryKey destination3 = destination2.OpenSubKey("Preferences", true))
+            {
+                destination3.SetValue("lang", (int)m_language);
+            }
         }
 
         internal void readRegistry()
         {
             // Reading also creates the key path, so the first start on a machine leaves empty keys
             // and keeps the default language.
-            RegistryKey destination = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software", true);
-            destination.CreateSubKey("EvveVo");
-            destination = destination.OpenSubKey("EvveVo", true);
-            destination.CreateSubKey("DravoTix");
-            destination = destination.OpenSubKey("DravoTix", true);
-            destination.CreateSubKey("Preferences");
-            destination = destination.OpenSubKey("Preferences", true);
-
-            // The stored value is cast straight to ELang with no range check, so a value other
-            // than 0 or 1 in the registry gives an ELang that matches no menu item.
-            m_language = (ELang)(int)destination.GetValue("lang", (int)m_language);
+            using (RegistryKey software = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software", true))
+            using (software.CreateSubKey("EvveVo"))
+            using (RegistryKey evveVo = software.OpenSubKey("EvveVo", true))
+            using (evveVo.CreateSubKey("DravoTix"))
+            using (RegistryKey dravoTix = evveVo.OpenSubKey("DravoTix", true))
+            using (dravoTix.CreateSubKey("Preferences"))
+            using (RegistryKey destination = dravoTix.OpenSubKey("Preferences", true))
+            {
+                // The stored value is cast straight to ELang with no range check, so a value other
+                // than 0 or 1 in the registry gives an ELang that matches no menu item.
+                m_language = (ELang)(int)destination.GetValue("lang", (int)m_language);
+            }
         }
 
         /// <summary>
@@ -242,7 +245,15 @@ namespace DravoTix
             // Unlike the other script file methods this one does not check Page, so a caller must
             // ensure the frame holds a PageMonitoring or the cast throws.
             PageMonitoring page_monitoring = (PageMonitoring)frame_page.Content;
-            page_monitoring.LoadFile(filename);
+            try
+            {
+                page_monitoring.LoadFile(filename);
+            }
+            catch (Exception ex)
+            {
+                page_monitoring.m_script_file_path = "";
+                System.Windows.MessageBox.Show(DravoTix.Properties.Resources.CannotOpenFile + " " + ex.Message);
+            }
             Workspace = page_monitoring.Workspace;
         }
 
@@ -415,9 +426,9 @@ namespace DravoTix
         }
 
         /// <summary>
-        /// Index 0 is the hamburger button: it toggles the labels and then reselects the current
-        /// page. That reselection raises this handler again with last_selected_index_menu equal to
-        /// 0, which is why cases 1 to 3 skip LoadFrame then, so the page is not reloaded.
+        /// Index 0 is the hamburger button: it toggles the labels, sets last_selected_index_menu to
+        /// 0 and then reselects the current page. That reselection raises this handler again, and
+        /// cases 1 to 3 skip LoadFrame then, so the page is not reloaded.
         /// </summary>
         private void NavigationMenuListBox_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
@@ -428,6 +439,9 @@ namespace DravoTix
                     case 0:
                         // bouton menu
                         SwitchHamburgerMenu();
+                        // The reselection below raises this handler again, which must see 0 as
+                        // the previous index so that the current page is not reloaded.
+                        last_selected_index_menu = 0;
                         if (Page == EPage.page2D)
                             NavigationMenuListBox.SelectedIndex = 1;
                         else if (Page == EPage.page3D)
@@ -466,8 +480,6 @@ namespace DravoTix
                         break;
                 }
             }
-            // Recorded after the switch so the nested call from case 0 sees 0 as the previous
-            // index.
             last_selected_index_menu = NavigationMenuListBox.SelectedIndex;
         }
 
@@ -689,7 +701,7 @@ namespace DravoTix
     /// <summary>
     /// value[0] is a file name and value[1] an optional folder. A non-empty name whose file is
     /// missing in that folder gets a LightSalmon brush; otherwise UnsetValue leaves the default
-    /// brush. With no folder the path is "\name", relative to the current drive root.
+    /// brush. With no folder the name is taken relative to the working folder.
     /// </summary>
     public class Arg1ToBrushMultiConverter : IMultiValueConverter
     {
@@ -712,7 +724,7 @@ namespace DravoTix
             }
             
 
-            if (filename != "" && !File.Exists(folder + "\\" + filename))
+            if (filename != "" && !File.Exists(Path.Combine(folder, filename)))
                 return System.Windows.Media.Brushes.LightSalmon;
 
             return DependencyProperty.UnsetValue;

@@ -484,11 +484,13 @@ namespace DravoTix
             try
             {
                 // The script is parsed with its own ScriptMonitoringCLI so that the script being
-                // edited in the grid stays untouched. A file that fails to parse copies nothing.
+                // edited in the grid stays untouched. A file that fails to parse copies nothing and
+                // its error is shown.
                 scriptMonitoring.load(filter_ext_file_system_object_info.FileSystemInfo.FullName);
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                MessageBox.Show(Properties.Resources.CannotOpenFile + " " + ex.Message);
                 return;
             }
 
@@ -1009,8 +1011,8 @@ namespace DravoTix
                 button_wake_up_at_time.IsEnabled = true;
                 button_wake_up_on_day.IsEnabled = true;
                 button_wake_up_in_time.IsEnabled = true;
-                // Repeat from is re-enabled here, even when only the stop row exists.
-                button_repeat_from.IsEnabled = true;
+                // Repeat from needs a line to go back to, so the stop row alone leaves it disabled.
+                button_repeat_from.IsEnabled = (m_scripts.Count > 1);
                 button_send_an_email.IsEnabled = true;
                 button_send_to_ftp_server.IsEnabled = true;
                 button_load_from_ftp_server.IsEnabled = true;
@@ -1030,8 +1032,8 @@ namespace DravoTix
                     if (script.TypeOfScript == ETypeOfScript.FullwaveSequence)
                     {
                         // A FullwaveSequence Arg1 has the form "sequence path  >>  config text",
-                        // so the first space-separated token is taken as the sequence path.
-                        string[] splitStr = script.Arg1.Split(' ');
+                        // so the part before the "  >>" separator is taken as the sequence path.
+                        string[] splitStr = script.Arg1.Split(new string[] { "  >>" }, StringSplitOptions.None);
                         if (splitStr.Length > 0)
                         {
                             hashSet.Add(Path.GetFileName(splitStr[0]));
@@ -1442,7 +1444,15 @@ namespace DravoTix
                 if (arr.Length > 0)
                 {
                     // LoadFile ignores a path that does not exist.
-                    LoadFile(arr[0]);
+                    try
+                    {
+                        LoadFile(arr[0]);
+                    }
+                    catch (Exception ex)
+                    {
+                        m_script_file_path = "";
+                        MessageBox.Show(Properties.Resources.CannotOpenFile + " " + ex.Message);
+                    }
                 }
             }
         }

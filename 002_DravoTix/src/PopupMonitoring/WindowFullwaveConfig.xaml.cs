@@ -322,7 +322,7 @@ namespace DravoTix.PopupMonitoring
                     // example, at 64000 ms in a 50% mode: 64000 / 2 / 64 - 2 = 498 stacks, giving
                     // (498 + 2) * 64 * 2 = 64000 s. Assigning StackNbr re-enters this setter,
                     // which formats the capped duration. The early return leaves the string and
-                    // RecordingTimeS for that nested call.
+                    // RecordingTimeS for that nested call; the new count is raised for its box.
                     if (d > 64000)
                     {
                         double d2 = 64000;
@@ -335,6 +335,7 @@ namespace DravoTix.PopupMonitoring
                         // StackNbr's setter raises a result below 1 to 1, so a very long injection
                         // time can still give a duration above the cap.
                         StackNbr = (int)d2;
+                        OnPropertyChanged(nameof(StackNbr));
 
                         return;
                     }
@@ -757,12 +758,15 @@ namespace DravoTix.PopupMonitoring
             e.Handled = previewTextInput(textBox, MaxVabMax, e.Text);
         }
 
+        /// <summary>
+        /// The whole text must be a number. A trailing point is accepted, so a decimal can be typed.
+        /// </summary>
         private bool isFloat(string text, bool acceptNeg)
         {
             if (acceptNeg)
-                return Regex.IsMatch(text, @"-?\d+(?:\.\d+)?");
+                return Regex.IsMatch(text, @"^-?\d+(?:\.\d*)?$");
             else
-                return Regex.IsMatch(text, @"\d+(?:\.\d+)?");
+                return Regex.IsMatch(text, @"^\d+(?:\.\d*)?$");
         }
 
         /// <summary>
@@ -818,7 +822,10 @@ namespace DravoTix.PopupMonitoring
 
             int index = tb.GetCharacterIndexFromPoint(dropPosition, true);
 
-            string result = tb.Text.Remove(tb.SelectionStart, tb.SelectionLength).Insert(index, tb.SelectedText);
+            // The dropped text is inserted at the drop point of the text left once the selection
+            // is removed.
+            string result = tb.Text.Remove(tb.SelectionStart, tb.SelectionLength);
+            result = result.Insert(Math.Min(index, result.Length), e.Data.GetData(DataFormats.Text) as string ?? "");
 
             bool result_float = isFloat(result, false);
 
