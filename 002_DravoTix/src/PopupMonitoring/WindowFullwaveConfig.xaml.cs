@@ -825,7 +825,7 @@ namespace DravoTix.PopupMonitoring
             // The dropped text is inserted at the drop point of the text left once the selection
             // is removed.
             string result = tb.Text.Remove(tb.SelectionStart, tb.SelectionLength);
-            result = result.Insert(Math.Min(index, result.Length), e.Data.GetData(DataFormats.Text) as string ?? "");
+            result = result.Insert(Math.Max(0, Math.Min(index, result.Length)), e.Data.GetData(DataFormats.Text) as string ?? "");
 
             bool result_float = isFloat(result, false);
 
