@@ -18,7 +18,7 @@ namespace Program.Tests
     {
         private static string SourceFolder([CallerFilePath] string path = "")
         {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", "..", "002_DravoTix", "src"));
+            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", "..", "src", "DravoTix"));
         }
 
         [Fact]
