@@ -19,36 +19,31 @@ namespace CLI
 
         private unsafe void EndMonitoring()
         {
-            ScriptMonitoring* mInstance = m_Instance;
-            if (mInstance != null)
+            if (m_Instance != null)
             {
-                ScriptMonitoring* ptr = mInstance;
-                // Reads the 32-bit value at byte offset 4 of the native object. Zero means there
-                // is no check to disable.
-                uint num = *(uint*)((byte*)ptr + 4u);
-                if (num != 0)
+                // Zero means there is no check to disable.
+                uint check = m_Instance->m_check;
+                if (check != 0)
                 {
                     // Must run before the delete below, because the value comes from the object
                     // being freed.
-                    NativeModule.disable_if_enable_check(num);
+                    NativeModule.disable_if_enable_check(check);
                 }
-                NativeModule.delete(ptr, 8u);
+                NativeModule.delete(m_Instance, (uint)sizeof(ScriptMonitoring));
             }
             GC.KeepAlive(this);
         }
 
         private unsafe void ReleaseMonitoring()
         {
-            ScriptMonitoring* mInstance = m_Instance;
-            if (mInstance != null)
+            if (m_Instance != null)
             {
-                ScriptMonitoring* ptr = mInstance;
-                uint num = *(uint*)((byte*)ptr + 4u);
-                if (num != 0)
+                uint check = m_Instance->m_check;
+                if (check != 0)
                 {
-                    NativeModule.disable_if_enable_check(num);
+                    NativeModule.disable_if_enable_check(check);
                 }
-                NativeModule.delete(ptr, 8u);
+                NativeModule.delete(m_Instance, (uint)sizeof(ScriptMonitoring));
             }
             GC.KeepAlive(this);
         }
@@ -59,8 +54,7 @@ namespace CLI
         /// </summary>
         public static unsafe sbyte* string_to_char_array(string @string)
         {
-            IntPtr intPtr = Marshal.StringToHGlobalAnsi(@string);
-            return (sbyte*)(void*)intPtr;
+            return (sbyte*)Marshal.StringToHGlobalAnsi(@string);
         }
 
         public static unsafe string char_array_to_string(sbyte* @string)

@@ -13,20 +13,18 @@ namespace CLI
 
         private unsafe void Destroy()
         {
-            int* mInstance = m_Instance;
-            if (mInstance != null)
+            if (m_Instance != null)
             {
-                NativeModule.delete(mInstance, 4u);
+                NativeModule.delete(m_Instance, sizeof(int));
             }
             GC.KeepAlive(this);
         }
 
         private unsafe void CleanUp()
         {
-            int* mInstance = m_Instance;
-            if (mInstance != null)
+            if (m_Instance != null)
             {
-                NativeModule.delete(mInstance, 4u);
+                NativeModule.delete(m_Instance, sizeof(int));
             }
             GC.KeepAlive(this);
         }
@@ -37,8 +35,7 @@ namespace CLI
         /// </summary>
         public static unsafe sbyte* string_to_char_array(string @string)
         {
-            IntPtr intPtr = Marshal.StringToHGlobalAnsi(@string);
-            return (sbyte*)(void*)intPtr;
+            return (sbyte*)Marshal.StringToHGlobalAnsi(@string);
         }
 
         public static unsafe string char_array_to_string(sbyte* @string)

@@ -28,10 +28,7 @@ namespace CLI
 
         private float iab;
 
-        /// <summary>
-        /// The field name says "record" but it backs the TypeOfFullwaveStart property.
-        /// </summary>
-        private ETypeOfFullwaveStart typeOfFullwaveRecord;
+        private ETypeOfFullwaveStart typeOfFullwaveStart;
 
         private ETypeReg typeReg;
 
@@ -124,11 +121,11 @@ namespace CLI
         {
             get
             {
-                return typeOfFullwaveRecord;
+                return typeOfFullwaveStart;
             }
             set
             {
-                typeOfFullwaveRecord = value;
+                typeOfFullwaveStart = value;
             }
         }
 

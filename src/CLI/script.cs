@@ -131,7 +131,7 @@ namespace CLI
                 {
                     return "";
                 }
-                string text = "";
+                string filename = "";
                 if (ETypeOfScript.StartSequenceAcq == typeOfScript)
                 {
                     // Arg1 is taken as a full path. For example, "C:\seq\a.seq" gives "a.seq".
@@ -144,13 +144,13 @@ namespace CLI
                     // For a full-waveform sequence, Arg1 holds the path, then two spaces and ">>",
                     // then more text. Only the part before the first separator is used, for
                     // example "C:\seq\a.seq  >> out" gives "a.seq". A null Arg1 throws here.
-                    string[] array = arg1.Split(new string[1] { "  >>" }, System.StringSplitOptions.None);
-                    if (array.Length != 0)
+                    string[] parts = arg1.Split(new string[] { "  >>" }, System.StringSplitOptions.None);
+                    if (parts.Length != 0)
                     {
-                        text = Path.GetFileName(array[0]);
+                        filename = Path.GetFileName(parts[0]);
                     }
                 }
-                return text;
+                return filename;
             }
         }
 
