@@ -6,9 +6,6 @@ namespace DravoTix.Enums
         File
     }
 
-    /// <summary>
-    /// Small is 0, which ShellManager.GetIcon tests for.
-    /// </summary>
     public enum IconSize
     {
         Small = 0,

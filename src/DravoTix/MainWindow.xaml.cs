@@ -100,15 +100,15 @@ namespace DravoTix
         {
             // Each level is created if absent and then reopened for writing, so the whole path
             // exists after the first run.
-            using (RegistryKey destination = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software", true))
-            using (destination.CreateSubKey("EvveVo"))
-            using (RegistryKey destination1 = destination.OpenSubKey("EvveVo", true))
-            using (destination1.CreateSubKey("DravoTix"))
-            using (RegistryKey destination2 = destination1.OpenSubKey("DravoTix", true))
-            using (destination2.CreateSubKey("Preferences"))
-            using (RegistryKey destination3 = destination2.OpenSubKey("Preferences", true))
+            using (RegistryKey software = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software", true))
+            using (software.CreateSubKey("EvveVo"))
+            using (RegistryKey evveVo = software.OpenSubKey("EvveVo", true))
+            using (evveVo.CreateSubKey("DravoTix"))
+            using (RegistryKey dravoTix = evveVo.OpenSubKey("DravoTix", true))
+            using (dravoTix.CreateSubKey("Preferences"))
+            using (RegistryKey preferences = dravoTix.OpenSubKey("Preferences", true))
             {
-                destination3.SetValue("lang", (int)m_language);
+                preferences.SetValue("lang", (int)m_language);
             }
         }
 
@@ -122,11 +122,11 @@ namespace DravoTix
             using (evveVo.CreateSubKey("DravoTix"))
             using (RegistryKey dravoTix = evveVo.OpenSubKey("DravoTix", true))
             using (dravoTix.CreateSubKey("Preferences"))
-            using (RegistryKey destination = dravoTix.OpenSubKey("Preferences", true))
+            using (RegistryKey preferences = dravoTix.OpenSubKey("Preferences", true))
             {
                 // The stored value is cast straight to ELang with no range check, so a value other
                 // than 0 or 1 in the registry gives an ELang that matches no menu item.
-                m_language = (ELang)(int)destination.GetValue("lang", (int)m_language);
+                m_language = (ELang)(int)preferences.GetValue("lang", (int)m_language);
             }
         }
 

@@ -106,8 +106,7 @@ namespace DravoTix
         /// </summary>
         public static string generateArg1(this CLI.Script script)
         {
-			var t = script.TypeOfScript;
-            switch (t)
+            switch (script.TypeOfScript)
             {
                 case (ETypeOfScript.StartAcq):
                 case (ETypeOfScript.StartSequenceAcq):
@@ -129,14 +128,14 @@ namespace DravoTix
                     // ScheduleDate counts seconds from the start of a week whose day 0 is Monday.
                     // DayOfWeek starts at Sunday, so 6 maps to 0 and the others shift up by one.
                     // For example 205200 s gives day 2, which is Wednesday, and "09:00".
-                    var hourmin = (uint)(script.ScheduleDate % (3600 * 24));
-                    var day = (uint)(script.ScheduleDate / (3600 * 24));
+                    var hourmin = script.ScheduleDate % (3600 * 24);
+                    var day = script.ScheduleDate / (3600 * 24);
                     if (day == 6) day = 0;
                     else ++day;
-                    var converterd_day = (DayOfWeek)day;
+                    var converted_day = (DayOfWeek)day;
                     // A day of 7 or more matches no case, and the text becomes just " hh:mm".
                     string day_txt = "";
-					switch (converterd_day)
+					switch (converted_day)
 					{
 					    case DayOfWeek.Monday:
 					        day_txt = Resources.Monday;
@@ -167,10 +166,10 @@ namespace DravoTix
                     // Splits the duration into days, hours and minutes and drops the seconds. For
                     // example 93784 s gives 1 day, 2 hours, 3 minutes. Only values above 1 take
                     // the plural, so 0 uses the singular.
-                    var secined_day = (uint)(script.ScheduleDate % (3600 * 24));
-                    var day         = (uint)(script.ScheduleDate / (3600 * 24));
-                    var hour        = (uint)((script.ScheduleDate % (3600 * 24)) / 3600);
-                    var min = (uint)((secined_day % 3600) / 60);
+                    var hourmin     = script.ScheduleDate % (3600 * 24);
+                    var day         = script.ScheduleDate / (3600 * 24);
+                    var hour        = (script.ScheduleDate % (3600 * 24)) / 3600;
+                    var min = (hourmin % 3600) / 60;
 					return "" + day + " " + (day > 1 ? Resources.Days : Resources.Day) + " " +
 						hour + " " + (hour > 1 ? Resources.Hours : Resources.Hour) + " " +
 						min + " " + (min > 1 ? Resources.Minutes : Resources.Minute);

@@ -12,20 +12,20 @@ namespace DravoTix
         {
             // Because SHGFI_USEFILEATTRIBUTES is set, the icon is chosen from these attributes and
             // the name, so the path need not exist.
-            var flags = (uint)(type == ItemType.Folder ? FileAttributes.FileAttributeDirectory : FileAttributes.FileAttributeNormal);
+            var attributes = (uint)(type == ItemType.Folder ? FileAttributes.FileAttributeDirectory : FileAttributes.FileAttributeNormal);
 
-            uint attr = (uint)Interop.FileInfoFlags.SHGFI_USEFILEATTRIBUTES | (uint)Interop.FileInfoFlags.SHGFI_ICON;
+            uint flags = (uint)Interop.FileInfoFlags.SHGFI_USEFILEATTRIBUTES | (uint)Interop.FileInfoFlags.SHGFI_ICON;
 
             if (type == ItemType.Folder && state == ItemState.Open)
-                attr |= (uint)Interop.FileInfoFlags.SHGFI_OPENICON;
+                flags |= (uint)Interop.FileInfoFlags.SHGFI_OPENICON;
 
-            // An IconSize value of 0 selects small; any other value selects large.
-            attr |= (short)iconSize == 0 ? (uint)Interop.FileInfoFlags.SHGFI_SMALLICON : (uint)Interop.FileInfoFlags.SHGFI_LARGEICON;
+            // Small selects the small icon; any other value selects large.
+            flags |= iconSize == IconSize.Small ? (uint)Interop.FileInfoFlags.SHGFI_SMALLICON : (uint)Interop.FileInfoFlags.SHGFI_LARGEICON;
 
             ShellFileInfo shfi = new ShellFileInfo();
             uint cbFileInfo = (uint)Marshal.SizeOf(shfi);
 
-            var result = Interop.SHGetFileInfo(path, flags, out shfi, cbFileInfo, attr);
+            var result = Interop.SHGetFileInfo(path, attributes, out shfi, cbFileInfo, flags);
 
             if (result == IntPtr.Zero)
                 throw Marshal.GetExceptionForHR(Marshal.GetHRForLastWin32Error());

@@ -14,7 +14,7 @@ namespace DravoTix.PopupMonitoring
 {
     public partial class WindowFullwaveConfig : Window, INotifyPropertyChanged
     {
-        #region Debug
+        #region INotifyPropertyChanged Members
         public event PropertyChangedEventHandler PropertyChanged;
 
         protected void OnPropertyChanged([CallerMemberName] string name = null)
@@ -192,7 +192,7 @@ namespace DravoTix.PopupMonitoring
             {
                 double min = MinIab;
                 double max = MaxIab;
-                bool debug = false;
+                bool changed = false;
 
                 MinIab = 0;
                 MaxIab = 100000;
@@ -207,7 +207,7 @@ namespace DravoTix.PopupMonitoring
                 // A change of bounds also raises PropertyChanged, so the binding re-reads the
                 // value, which may have been clamped.
                 if (min != MinIab || max != MaxIab)
-                    debug = true;
+                    changed = true;
 
                 // Assigning through the setter clamps m_iab. Because the bounds are recomputed the
                 // same way there, the nested call is already in range and does not recurse
@@ -215,16 +215,16 @@ namespace DravoTix.PopupMonitoring
                 if (m_iab < MinIab)
                 {
                     Iab = MinIab;
-                    debug = true;
+                    changed = true;
                 }
 
                 if (m_iab > MaxIab)
                 {
                     Iab = MaxIab;
-                    debug = true;
+                    changed = true;
                 }
 
-                if (debug)
+                if (changed)
                     OnPropertyChanged();
 
 
@@ -234,7 +234,7 @@ namespace DravoTix.PopupMonitoring
             {
                 double min = MinIab;
                 double max = MaxIab;
-                bool debug = false;
+                bool changed = false;
 
                 MinIab = 0;
                 MaxIab = 100000;
@@ -253,19 +253,19 @@ namespace DravoTix.PopupMonitoring
                 if (m_iab < MinIab)
                 {
                     Iab = MinIab;
-                    debug = true;
+                    changed = true;
                 }
 
                 if (m_iab > MaxIab)
                 {
                     Iab = MaxIab;
-                    debug = true;
+                    changed = true;
                 }
 
                 if (min != MinIab || max != MaxIab)
-                    debug = true;
+                    changed = true;
 
-                if(debug)
+                if(changed)
                     OnPropertyChanged();
             }
         }
@@ -716,7 +716,7 @@ namespace DravoTix.PopupMonitoring
         /// </summary>
         private bool previewTextInput(TextBox textBox, double maxValue, string text)
         {
-            bool test = false;
+            bool invalid = false;
             if (!string.IsNullOrWhiteSpace(text) && !string.IsNullOrWhiteSpace(textBox.Text))
             {
                 double value;
@@ -724,19 +724,19 @@ namespace DravoTix.PopupMonitoring
                 {
                     if (value <= maxValue)
                     {
-                        test = false;
+                        invalid = false;
                     }
                     else
                     {
-                        test = true;
+                        invalid = true;
                     }
                 }
                 else
                 {
-                    test = true;
+                    invalid = true;
                 }
             }
-            return !isFloat(text, true) | test;
+            return !isFloat(text, true) | invalid;
         }
 
         private void textbox_iab_PreviewTextInput(object sender, System.Windows.Input.TextCompositionEventArgs e)
