@@ -168,7 +168,7 @@ namespace DravoTix
                     // the plural, so 0 uses the singular.
                     var hourmin     = script.ScheduleDate % (3600 * 24);
                     var day         = script.ScheduleDate / (3600 * 24);
-                    var hour        = (script.ScheduleDate % (3600 * 24)) / 3600;
+                    var hour        = hourmin / 3600;
                     var min = (hourmin % 3600) / 60;
 					return "" + day + " " + (day > 1 ? Resources.Days : Resources.Day) + " " +
 						hour + " " + (hour > 1 ? Resources.Hours : Resources.Hour) + " " +
